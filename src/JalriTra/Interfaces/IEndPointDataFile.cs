@@ -1,0 +1,8 @@
+namespace JalriTra
+{
+    public interface IEndPointDataFile
+    {
+        string EndPointId { get; }
+        string EndPointPrivateCertificate { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace JalriTra
+{
+    public interface IEndPointFeedResourceClient
+    {
+        string DownloadString(string url);
+    }
+}

@@ -1,0 +1,7 @@
+namespace JalriTra
+{
+    public interface IRunningEnvironmentInfo
+    {
+        string ExecutableLocation { get; }
+    }
+}

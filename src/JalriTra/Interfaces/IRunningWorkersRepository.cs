@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+namespace JalriTra
+{
+    public interface IRunningWorkersRepository
+    {
+        IEnumerable<WorkerRuntimeInfoDto> All();
+        
+        void New(string key, WorkerConfigDto configDto);
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace JalriTra
+{
+    public interface IWcfWorkersFeed : IDisposable
+    {
+        bool OpenFeed(string key);
+
+        bool CloseFeed(string key);
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace JalriTra
+{
+    public interface IWcfWorkersFeedClient : IDisposable
+    {
+        bool IsActive(string instanceKey);
+        void  WriteRawOutput(string output);
+    }
+}

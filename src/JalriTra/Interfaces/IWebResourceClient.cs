@@ -1,0 +1,9 @@
+namespace JalriTra
+{
+    public interface IWebResourceClient
+    {
+        void SetBasicAuth(string user, string password);
+
+        string DownloadString(string url, int timeout);
+    }
+}

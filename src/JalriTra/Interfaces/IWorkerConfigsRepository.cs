@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace JalriTra
+{
+    public interface IWorkerConfigsRepository
+    {
+        IEnumerable<WorkerConfigDto> All();
+    }
+}
