@@ -21,6 +21,11 @@ namespace JalriTra.Instractructure
             Bind<IWcfAddresses>().To<WcfAddresses>().InSingletonScope();
             Bind<IEndPointDataFile>().To<EndPointDataFile>().InSingletonScope();
             Bind<IEndPointFeedResourceClient>().To<EndPointFeedResourceClient>().InSingletonScope();
+            Bind<IRunningWorkersRepository>().To<RunningWorkersRepository>().InSingletonScope();
+            Bind<IAppWorkerLauncherApplicationService>().To<AppWorkerLauncherApplicationService>().InSingletonScope();
+            Bind<IRunningEnvironmentInfo>().To<RunningEnvironmentInfo>().InSingletonScope();
+            Bind<IWebResourceClient>().To<WebResourceClient>().InSingletonScope();
+            Bind<IFileSystem>().To<FileSystem>().InSingletonScope();
         }
     }
 }

@@ -1,0 +1,8 @@
+namespace JalriTra
+{
+    public class WorkerRuntimeInfoDto
+    {
+        public string InstanceKey { get; set; }
+        public WorkerConfigDto Config { get; set; }
+    }
+}
