@@ -8,13 +8,11 @@ namespace JalriTra.Domain.RawWorkerConfigsRepository
     {
         private const string CACHE_SCOPE = "workers";
 
-        private readonly IFileSystemWorkerDataCache _cache;
-        private readonly IRawWorkerConfigsRepository _cachedConfigs;
+        private readonly FileSystemWorkerDataCache _cache;
 
         public FileSystemRawWorkerConfigsRepository(IFileSystemWorkerDataCacheFactory cacheFactory, WebRawWrokerConfigsRepository webRepository)
         {
-            _cache = cacheFactory.GetCache(Console.WriteLine, CACHE_SCOPE, () => webRepository.FeedDoesRespond);
-            _cachedConfigs = (IRawWorkerConfigsRepository)_cache;
+            _cache = (FileSystemWorkerDataCache)cacheFactory.GetCache(Console.WriteLine, CACHE_SCOPE, () => webRepository.FeedDoesRespond);
         }
 
         public bool StoreContentInCache(string appCode, string contentType, XElement content, string hash)
@@ -24,17 +22,17 @@ namespace JalriTra.Domain.RawWorkerConfigsRepository
 
         public XElement GetSiteConfigXml()
         {
-            return _cachedConfigs.GetSiteConfigXml();
+            return _cache.GetSiteConfigXml();
         }
 
         public XElement GetAppConfigXml(string appCode, string hash)
         {
-            return _cachedConfigs.GetAppConfigXml(appCode, hash);
+            return _cache.GetAppConfigXml(appCode, hash);
         }
 
         public XElement GetAppRuntimeXml(string appCode, string hash)
         {
-            return _cachedConfigs.GetAppRuntimeXml(appCode, hash);
+            return _cache.GetAppRuntimeXml(appCode, hash);
         }
     }
 }
