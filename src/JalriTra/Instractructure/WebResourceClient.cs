@@ -2,24 +2,24 @@ using System;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Text;
+using System.Threading;
 
 namespace JalriTra.Instractructure
 {
     public class WebResourceClient : IWebResourceClient
     {
-        private AuthenticationHeaderValue _authorization;
+        private readonly HttpClient _httpClient = new HttpClient();
 
         public void SetBasicAuth(string user, string password)
         {
-            _authorization = new AuthenticationHeaderValue("Basic", Convert.ToBase64String(Encoding.UTF8.GetBytes(user + ":" + password)));
+            _httpClient.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Basic", Convert.ToBase64String(Encoding.UTF8.GetBytes(user + ":" + password)));
         }
 
         public string DownloadString(string url, int timeout)
         {
-            using (var client = new HttpClient { Timeout = TimeSpan.FromMilliseconds(timeout) })
+            using (var cancellation = new CancellationTokenSource(timeout))
             {
-                client.DefaultRequestHeaders.Authorization = _authorization;
-                return client.GetStringAsync(url).GetAwaiter().GetResult();
+                return _httpClient.GetStringAsync(url, cancellation.Token).GetAwaiter().GetResult();
             }
         }
     }
