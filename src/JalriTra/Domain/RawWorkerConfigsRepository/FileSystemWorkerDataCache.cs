@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Security.Cryptography;
 using System.Xml.Linq;
 using JalriTra.Domain.RawWorkerConfigsRepository.DataCache;
 using JalriTra.Domain.RawWorkerConfigsRepository.Interfaces;

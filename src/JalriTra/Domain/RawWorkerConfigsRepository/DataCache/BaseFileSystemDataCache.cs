@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
 using JalriTra.Domain.RawWorkerConfigsRepository.Interfaces;
