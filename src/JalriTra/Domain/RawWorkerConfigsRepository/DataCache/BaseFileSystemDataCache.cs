@@ -57,7 +57,7 @@ namespace JalriTra.Domain.RawWorkerConfigsRepository.DataCache
 
         protected bool WriteToFile(string path, string content)
         {
-            return _dataFileCacheManager.WriteFileFromCache(path, content);
+            return _dataFileCacheManager.WriteFileToCache(path, content);
         }
     }
 }

@@ -57,7 +57,7 @@ namespace JalriTra.Domain.RawWorkerConfigsRepository.DataCache
             return XDocument.Parse(new SensitiveString().ReadString(text).ToString()).Root;
         }
 
-        public bool WriteFileFromCache(string path, string content)
+        public bool WriteFileToCache(string path, string content)
         {
             try
             {

@@ -7,7 +7,7 @@ namespace JalriTra.Domain.RawWorkerConfigsRepository.Interfaces
     public interface IDataFileCacheManager
     {
         bool DeleteFileFromCache(string path);
-        bool WriteFileFromCache(string path, string content);
+        bool WriteFileToCache(string path, string content);
         XElement GetSensitiveXmlContent(string path);
         string GetSensitiveContent(string path);
         XElement GetSensitiveXmlContent(string path, Encoding encoding);
