@@ -34,18 +34,18 @@ namespace JalriTra.Domain.RawWorkerConfigsRepository.DataCache
                 if (exp > wt)
                 {
                     if (!_feedIsResponsive())
-                        return readCachedfile(path);
+                        return ReadCachedFile(path);
                     
                     _writeLog(string.Format("File expired, exp={0}, write_time={1}",exp, wt));
                     return null;
                 }
-                return readCachedfile(path);
+                return ReadCachedFile(path);
             }
             _writeLog("Cache file not exists");
             return null;
         }
 
-        private XElement readCachedfile(string path)
+        private XElement ReadCachedFile(string path)
         {
             try
             {
