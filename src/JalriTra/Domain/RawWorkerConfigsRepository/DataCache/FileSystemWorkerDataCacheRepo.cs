@@ -29,7 +29,7 @@ namespace JalriTra.Domain.RawWorkerConfigsRepository.DataCache
             if (_dataFileCacheManager.DoesFileExists( path ))
             {
                 var wt = _dataFileCacheManager.GetLastWriteTimeUtc(path);
-                var exp = DateTime.UtcNow.AddSeconds(_cacheTimeSec * (-1));
+                var exp = DateTime.UtcNow.AddSeconds(-_cacheTimeSec);
 
                 if (exp > wt)
                 {
