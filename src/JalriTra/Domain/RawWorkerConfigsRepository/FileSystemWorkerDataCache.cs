@@ -58,10 +58,9 @@ namespace JalriTra.Domain.RawWorkerConfigsRepository
 
             DeleteFileFromCache(path);
             DeleteFileFromCache(hdrpath);
-            var sensString = new SensitiveString(content.ToString());
-            var res1 = WriteToFile(path, sensString.WriteString());
-            var res2 = WriteToFile(hdrpath, hash);
-            return res1 && res2;
+            var contentWritten = WriteToFile(path, new SensitiveString(content.ToString()).WriteString());
+            var hashWritten = WriteToFile(hdrpath, hash);
+            return contentWritten && hashWritten;
         }
 
         public XElement GetSiteConfigXml()

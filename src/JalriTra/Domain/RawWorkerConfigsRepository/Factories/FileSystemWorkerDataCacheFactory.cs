@@ -15,8 +15,7 @@ namespace JalriTra.Domain.RawWorkerConfigsRepository.Factories
           
             var secs = TimeSpan.FromDays(CONFIGS_EXP_IN_DAYS).TotalSeconds;
             var repo = new FileSystemWorkerDataCacheRepo(writeLog, scope, (int)secs, false, feedDoesRespond, dataCacheManager);
-            var cache = new FileSystemWorkerDataCache(repo, writeLog, scope, (int)secs, false, dataCacheManager);
-            return cache;
+            return new FileSystemWorkerDataCache(repo, writeLog, scope, (int)secs, false, dataCacheManager);
         }
     }  
 }
